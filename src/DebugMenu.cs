@@ -104,6 +104,10 @@ public class DebugMenu : MonoBehaviour
         {
             VolumeFilter.DoMenu();
         }
+        if (DebugMenu.mode == DebugMenu.Mode.Console && GUI.Button(new Rect(0f, Screen.height * 0.125f, (float)(Screen.width / 5), (float)(Screen.width / 5)), "Capture"))
+        {
+            this.StartCoroutine(DebugMenu.CaptureScreen());
+        }
     }
 
     /// <summary>

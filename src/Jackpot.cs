@@ -1,0 +1,11 @@
+/// <summary>
+/// Shown when a revive is granted; it brings the player back.
+/// </summary>
+public class Jackpot : Section
+{
+	public override void Show()
+	{
+		base.Show();
+		Control.instance.Revive();
+	}
+}
