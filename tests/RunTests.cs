@@ -1,13 +1,11 @@
 using UnityEngine;
 using Xunit;
 
-public class RunTests
+public class RunTests : SceneTest
 {
 	[Fact]
 	public void DeathOpensTheReviveMenuAndOverEndsTheRunOnTheResults()
 	{
-		Scene.Build();
-		StoreGeneral store = StoreGeneral.instance;
 		GameObject chain = PoolMaster.SpawnReference("Entities", "chain", Vector3.zero, Quaternion.identity);
 		Scene.Touch(chain.transform.Find("1"), "PlayerBrick");
 		Assert.True(Control.dead);
