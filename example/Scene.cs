@@ -10,6 +10,13 @@ using UnityEngine.UI;
 public static class Scene
 {
 	/// <summary>
+	/// The screens that no script holds: the host reaches them here.
+	/// </summary>
+	public static PowerupsSection powerups;
+
+	public static RateMePopup rateme;
+
+	/// <summary>
 	/// Makes each missing object on the path; the last one gets the components. Objects under a
 	/// UI object are UI objects.
 	/// </summary>
@@ -146,6 +153,7 @@ public static class Scene
 		Pool pool = Add<Pool>(null, "Entities");
 		pool.prefabs = Enumerable.Range(0, prefabs.childCount).Select(i => prefabs.GetChild(i).gameObject).ToArray();
 		Spawner spawner = Add<Spawner>(null, "Spawner");
+		spawner.transform.position = new Vector3(0f, 7.77f, 0f);
 		spawner.soulPrefab = soul.gameObject;
 		spawner.powersPrefab = new[] { box.gameObject };
 		spawner.brickPrefab = brick.gameObject;
@@ -168,7 +176,7 @@ public static class Scene
 		store.home = Section<Home>("home");
 		store.home.textColorsClear = new[] { Color.white, new Color(1f, 0f, 0f), new Color(0f, 1f, 0f), new Color(0f, 0f, 1f) };
 		Node(store.home.transform, "rune", typeof(Collider2D), typeof(RuneTouchCollider)).GetComponent<RuneTouchCollider>().home = store.home;
-		Section<RateMePopup>("rateme");
+		rateme = Section<RateMePopup>("rateme");
 		store.pinata = Section<PinataSection>("pinata");
 		store.pinata.pinata = Node(null, "pinataView", typeof(Camera));
 		store.pinata.pinata.SetActive(false);
@@ -215,7 +223,7 @@ public static class Scene
 		pets.pet = pet.gameObject;
 		pets.icons = Blank<Sprite>(8, "pet");
 
-		PowerupsSection powerups = Section<PowerupsSection>("powerups");
+		powerups = Section<PowerupsSection>("powerups");
 		powerups.icons = Blank<Sprite>(4, "boostIcon");
 		powerups.avatars = Blank<Sprite>(4, "boostAvatar");
 		foreach (string button in new[] { "buy1_button", "buy2_button", "confirm1_button", "confirm2_button" })

@@ -30,7 +30,7 @@ public static class PoolMaster
 	public static GameObject SpawnReference(string _pool, string _prefab, Vector3 _position, Quaternion _rotation)
 	{
 		Pool pool = pools[_pool];
-		GameObject spawned = pool.copies.FirstOrDefault(c => c.name == _prefab && !c.activeSelf) ?? MakeCopy(pool, _prefab);
+		GameObject spawned = pool.copies.FirstOrDefault(c => c != null && c.name == _prefab && !c.activeSelf) ?? MakeCopy(pool, _prefab);
 		spawned.transform.position = _position;
 		spawned.transform.rotation = _rotation;
 		spawned.SetActive(true);
