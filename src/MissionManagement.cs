@@ -57,10 +57,10 @@ public static class MissionManagement
 	}
 
 	/// <summary>
-	/// How far into its level that count of completed missions is, from 0 to 1.
+	/// How far into its level that count of completed missions is, from 0 to 1; full at the top.
 	/// </summary>
 	public static float GetLevelProgress(int _completed)
 	{
-		return _completed >= missions.Length ? 1f : (_completed % perLevel) / (float)perLevel;
+		return GetLevel(_completed) == topLevel ? 1f : (_completed % perLevel) / (float)perLevel;
 	}
 }

@@ -1,6 +1,7 @@
 // Stand-in for the Chartboost ad service (namespace ChartboostSDK): caching makes an ad ready and
 // showing uses it up. A rewarded video fires didCompleteRewardedVideo, then
-// didDismissRewardedVideo; the host sets Chartboost.skipNext to have the next one only dismissed.
+// didDismissRewardedVideo; the host sets Chartboost.skipNext to have the next one only dismissed,
+// and Chartboost.noFill to have caching find no rewarded video.
 using System;
 
 namespace ChartboostSDK
@@ -14,6 +15,8 @@ namespace ChartboostSDK
 	{
 		public static bool skipNext;
 
+		public static bool noFill;
+
 		private static bool video;
 
 		private static bool interstitial;
@@ -24,7 +27,7 @@ namespace ChartboostSDK
 
 		public static void cacheRewardedVideo(CBLocation _location)
 		{
-			video = true;
+			video = video || !noFill;
 		}
 
 		public static void cacheInterstitial(CBLocation _location)
@@ -65,6 +68,7 @@ namespace ChartboostSDK
 		internal static void Reset()
 		{
 			skipNext = false;
+			noFill = false;
 			video = false;
 			interstitial = false;
 			didCompleteRewardedVideo = null;
