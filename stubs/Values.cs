@@ -43,8 +43,6 @@ namespace UnityEngine
 		public static Vector3 operator *(Vector3 _a, float _d) { return new Vector3(_a.x * _d, _a.y * _d, _a.z * _d); }
 		public static Vector3 operator *(float _d, Vector3 _a) { return _a * _d; }
 		public static Vector3 operator /(Vector3 _a, float _d) { return _a * (1f / _d); }
-
-		public override string ToString() { return "(" + x.ToString("0.00") + ", " + y.ToString("0.00") + ", " + z.ToString("0.00") + ")"; }
 	}
 
 	/// <summary>
@@ -124,8 +122,6 @@ namespace UnityEngine
 	{
 		public static float Abs(float _f) { return Math.Abs(_f); }
 		public static float Max(float _a, float _b) { return Math.Max(_a, _b); }
-		public static float Min(float _a, float _b) { return Math.Min(_a, _b); }
-		public static int Min(int _a, int _b) { return Math.Min(_a, _b); }
 		public static float Pow(float _f, float _p) { return (float)Math.Pow(_f, _p); }
 		public static int FloorToInt(float _f) { return (int)Math.Floor(_f); }
 		public static float Clamp(float _value, float _min, float _max) { return Math.Max(_min, Math.Min(_max, _value)); }
