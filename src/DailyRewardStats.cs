@@ -2,7 +2,10 @@ using System;
 
 public static class DailyRewardStats
 {
-	private static readonly DateTime origin = new DateTime(2015, 1, 1);
+	/// <summary>
+	/// The fixed date that saved days and seconds count from.
+	/// </summary>
+	public static readonly DateTime origin = new DateTime(2015, 1, 1);
 
 	public static int GetDays(DateTime _date)
 	{

@@ -8,8 +8,6 @@ public static class PetStats
 {
 	public const int count = 8;
 
-	private static readonly DateTime origin = new DateTime(2015, 1, 1);
-
 	private static bool[] available = new bool[count];
 
 	public static void Initialize()
@@ -37,7 +35,7 @@ public static class PetStats
 
 	public static int NowSeconds()
 	{
-		return (int)(DateTime.Now - origin).TotalSeconds;
+		return (int)(DateTime.Now - DailyRewardStats.origin).TotalSeconds;
 	}
 
 	/// <summary>
