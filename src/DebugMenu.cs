@@ -110,10 +110,6 @@ public class DebugMenu : MonoBehaviour
         }
     }
 
-    /// <summary>
-    /// Shares the fifth column with SocialMenu and draws at the same rect, so the two buttons
-    /// overlap in Publi mode.
-    /// </summary>
     private void GeneralPubli()
     {
         if (DebugMenu.mode == DebugMenu.Mode.Publi)
@@ -123,7 +119,7 @@ public class DebugMenu : MonoBehaviour
             // Integer division happens before the float conversion, so a 1001-pixel-wide screen
             // gives a 200 size.
             float size = Screen.width / 5;
-            float left = 4 * Screen.width / 5;
+            float left = 1 * Screen.width / 5;
             GUI.Label(new Rect(left, Screen.height * top, (float)(Screen.width / 5), Screen.height * 0.025f), "General");
             top += 0.025f;
             if (GUI.Button(new Rect(left, top * Screen.height + row * Screen.width, size, size), "PlaceHolder"))

@@ -1,5 +1,5 @@
 /// <summary>
-/// Shown when a revive is granted; it brings the player back.
+/// Shown when a revive is granted; it brings the player back and hides.
 /// </summary>
 public class Jackpot : Section
 {
@@ -7,5 +7,6 @@ public class Jackpot : Section
 	{
 		base.Show();
 		Control.instance.Revive();
+		this.Hide();
 	}
 }

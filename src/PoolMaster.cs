@@ -47,9 +47,19 @@ public static class PoolMaster
 		SpawnReference(_pool, _prefab, _position, _rotation);
 	}
 
+	/// <summary>
+	/// Deactivates a pool's copy; destroys an object that no pool holds.
+	/// </summary>
 	public static void Despawn(GameObject _spawned)
 	{
-		_spawned.SetActive(false);
+		if (pools.Values.Any(p => p.copies.Contains(_spawned)))
+		{
+			_spawned.SetActive(false);
+		}
+		else
+		{
+			Object.Destroy(_spawned);
+		}
 	}
 
 	private static GameObject MakeCopy(Pool _pool, string _prefab)

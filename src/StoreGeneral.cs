@@ -47,6 +47,7 @@ public class StoreGeneral : MonoBehaviour
 		StoreGeneral.instance = this;
 		Stats.Load();
 		PetStats.Initialize();
+		Purchases.products[Purchases.Products.DoubleStars].purchased = Stats.doubleStars;
 	}
 
 	/// <summary>

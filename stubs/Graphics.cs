@@ -2,7 +2,8 @@
 // (namespace UnityEngine). Nothing is drawn or heard: AudioSource records what it would play,
 // the screen that ReadPixels reads is black, and GUI.Label/Button record what they would draw.
 // The host reads GUI.drawn after a frame and clicks with GUI.Click(x, y): during the next frame's
-// OnGUI every button whose rect holds that point returns true.
+// OnGUI the first button drawn whose rect holds that point returns true, as the engine gives the
+// click to the first control under it.
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -173,7 +174,9 @@ namespace UnityEngine
 		public static bool Button(Rect _rect, string _text)
 		{
 			drawn.Add((_rect, _text));
-			return clicking && _rect.Contains(click.Value);
+			bool pressed = clicking && _rect.Contains(click.Value);
+			clicking &= !pressed;
+			return pressed;
 		}
 
 		internal static void Begin()
@@ -184,10 +187,7 @@ namespace UnityEngine
 
 		internal static void End()
 		{
-			if (clicking)
-			{
-				click = null;
-			}
+			click = null;
 			clicking = false;
 		}
 

@@ -108,6 +108,7 @@ public class DebugMenuTests : SceneTest
 		Scene.Press("Missions C");
 		Assert.Equal(49, MissionManagement.GetComplete().Length);
 		Assert.Equal(7, MissionManagement.GetLevel());
+		Assert.All(new[] { 1, 2, 3 }, i => Assert.False(store.challenges.transform.Find("mission" + i).gameObject.activeSelf));
 		Scene.Press("Magnetism");
 		Scene.Press("Wings");
 		Assert.True(control.magnet && control.wings);
@@ -156,6 +157,7 @@ public class DebugMenuTests : SceneTest
 		Assert.True(Chartboost.hasInterstitial(CBLocation.Default));
 		Assert.True(Shows("Interstitial\nTrue"));
 		Assert.False(Shows("Video Ready\nFalse"));
+		Press("PlaceHolder", 1);
 		Scene.Press("Share Text");
 		Assert.Equal(new[] { "title | desc" }, AndroidSocialGate.shared);
 	}

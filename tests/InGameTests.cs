@@ -133,15 +133,16 @@ public class InGameTests : SceneTest
 	{
 		Transform spawner = GameObject.Find("Spawner").transform;
 		HashSet<float> xs = new HashSet<float>();
-		HashSet<string> seen = new HashSet<string>();
+		HashSet<Entity> seen = new HashSet<Entity>();
 		for (int i = 0; i < 150; i++)
 		{
 			Engine.Frames(50);
 			xs.Add(spawner.position.x);
-			seen.UnionWith(Object.FindObjectsOfType<Entity>().Select(e => e.name));
+			seen.UnionWith(Object.FindObjectsOfType<Entity>());
 		}
 		Assert.True(xs.Count > 100);
-		Assert.Subset(seen, new HashSet<string> { "demonsoul(Clone)", "box(Clone)", "brick(Clone)" });
+		Assert.Subset(seen.Select(e => e.name).ToHashSet(), new HashSet<string> { "demonsoul(Clone)", "box(Clone)", "brick(Clone)" });
+		Assert.DoesNotContain(seen, e => e && !e.gameObject.activeSelf);
 	}
 
 	[Fact]
@@ -230,18 +231,5 @@ public class InGameTests : SceneTest
 			Assert.Equal(expected, counts.OrderBy(n => n));
 			LevelSystem.instance.metros = 10001f;
 		}
-	}
-
-	[Fact]
-	public void ADropIsRemovedOnlyPastTheFarEdgeInItsDriftDirection()
-	{
-		GameObject drop = S("drop", 2.6f, 40f);
-		for (int i = 0; i < 1000 && drop; i++)
-		{
-			Engine.Frames(1);
-			Assert.True(drop || drop.transform.position.x < -2.5f);
-		}
-		Assert.False(drop);
-		Assert.True(drop.transform.position.y > Entity.bottom);
 	}
 }

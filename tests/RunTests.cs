@@ -81,6 +81,7 @@ public class RunTests : SceneTest
 		Assert.Equal(1f, Time.timeScale);
 		Assert.False(Control.dead);
 		Assert.False(On(saveme));
+		Assert.False(On(store.jackpot));
 		Assert.True(On(store.hud));
 	}
 

@@ -13,10 +13,6 @@ public abstract class SceneTest
 		DebugMenu.mode = DebugMenu.Mode.Disabled;
 		DebugMenu.inmortal = false;
 		VolumeFilter.volumes = new[] { 1f, 1f, 1f, 1f, 1f };
-		foreach (Product product in Purchases.products.Values)
-		{
-			product.purchased = false;
-		}
 		Scene.Build();
 		store = StoreGeneral.instance;
 		control = Control.instance;

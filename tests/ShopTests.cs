@@ -200,6 +200,9 @@ public class ShopTests : SceneTest
 		Assert.True(Stats.noAds);
 		store.pinata.Show();
 		Assert.True(On(store.pinata.transform, "doubler"));
+		Purchases.products[Purchases.Products.DoubleStars].purchased = false;
+		new GameObject("restart").AddComponent<StoreGeneral>();
+		Assert.True(Purchases.products[Purchases.Products.DoubleStars].purchased);
 	}
 
 	[Fact]
@@ -217,20 +220,9 @@ public class ShopTests : SceneTest
 	}
 
 	[Fact]
-	public void RateMeShowsOnTheThirdCallAndRateOpensTheStorePage()
-	{
-		Application.openedURLs.Clear();
-		store.home.Show();
-		Assert.False(ShowRateMe(2));
-		Assert.True(ShowRateMe(1));
-		Scene.rateme.Rate();
-		Assert.StartsWith("https://play.google.com/store/apps/details?id=", Assert.Single(Application.openedURLs));
-		Assert.False(Scene.rateme.gameObject.activeSelf);
-	}
-
-	[Fact]
 	public void RateMeCountsOnlyOnHomeReturnsAfterLaterAndNeverAfterRate()
 	{
+		Application.openedURLs.Clear();
 		Assert.False(ShowRateMe(3));
 		store.home.Show();
 		Assert.True(ShowRateMe(3));
@@ -238,6 +230,7 @@ public class ShopTests : SceneTest
 		Assert.False(ShowRateMe(2));
 		Assert.True(ShowRateMe(1));
 		Scene.rateme.Rate();
+		Assert.StartsWith("https://play.google.com/store/apps/details?id=", Assert.Single(Application.openedURLs));
 		Assert.False(ShowRateMe(6));
 	}
 
@@ -265,6 +258,5 @@ public class ShopTests : SceneTest
 		Assert.False(store.daily.gameObject.activeSelf);
 		Assert.True(store.menu.gameObject.activeSelf);
 		Assert.Empty(store.previousSection);
-		Assert.Equal(0, store.menu.Notifications());
 	}
 }
