@@ -19,6 +19,12 @@ public static class Program
 		control.onSuperDash = false;
 		Console.WriteLine("Dash into a brick: " + control.points + " points, brick " + (brick.activeSelf ? "standing" : "broken"));
 
+		foreach (string kind in new[] { "demonsoul", "goldensoul" })
+		{
+			Scene.Touch(PoolMaster.SpawnReference("Entities", kind, control.player.transform.position, Quaternion.identity).transform, "Player");
+		}
+		Console.WriteLine("Souls picked up: " + control.total);
+
 		Engine.Frames(50);
 		GameObject chain = PoolMaster.SpawnReference("Entities", "chain", control.player.transform.position, Quaternion.identity);
 		Scene.Touch(chain.transform.Find("1"), "PlayerBrick");
@@ -47,6 +53,7 @@ public static class Program
 			}
 		}
 		Console.WriteLine("  " + Scene.Read(results, "c/c/missions/text_level") + "; tip: " + Scene.Read(results, "tip"));
+		Console.WriteLine("Souls kept: " + Stats.souls);
 	}
 
 	private static void ShowRevive(SavemeMenu _saveme)

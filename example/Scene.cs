@@ -129,11 +129,15 @@ public static class Scene
 		Add<SpriteRenderer>(control.player.transform, "graph").sprite = new Sprite { name = "player" };
 		Node(control.player.transform, "dash", typeof(Collider2D)).tag = "PlayerBrick";
 		Node(control.player.transform, "feet", typeof(Collider2D)).tag = "Jumper";
+		GameObject picker = Node(control.player.transform, "picker", typeof(Collider2D));
+		picker.tag = "Picker";
+		picker.SetActive(false);
 		Add<SpriteRenderer>(Add<Doppleganger>(null, "doppleganger").transform, "graph");
 
 		// What falls: pooled under "Entities", and dropped by the spawner.
-		Entity soul = Add<Entity>(prefabs, "demonsoul");
-		Add<Entity>(prefabs, "goldensoul");
+		Soul soul = Add<Soul>(prefabs, "demonsoul");
+		soul.value = 1;
+		Add<Soul>(prefabs, "goldensoul").value = 5;
 		Add<Entity>(prefabs, "pinataingame");
 		GameObject brickDestroy = Node(prefabs, "brick_destroy");
 		Brick brick = Node(prefabs, "brick", typeof(SpriteRenderer), typeof(Brick)).GetComponent<Brick>();

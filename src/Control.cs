@@ -30,8 +30,6 @@ public class Control : MonoBehaviour
 
 	public bool wings;
 
-	public bool magnet;
-
 	public bool free_restart;
 
 	public int restarts;
@@ -97,9 +95,12 @@ public class Control : MonoBehaviour
 		this.wings = true;
 	}
 
+	/// <summary>
+	/// Turns on the player's picker, which picks up what it touches.
+	/// </summary>
 	public void PickMagnet()
 	{
-		this.magnet = true;
+		this.player.transform.Find("picker").gameObject.SetActive(true);
 	}
 
 	public void PickThunder()
@@ -128,11 +129,13 @@ public class Control : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The player gave up the revive: the run ends on the results screen.
+	/// The player gave up the revive: the run ends on the results screen, and its souls are kept,
+	/// doubled with Double stars.
 	/// </summary>
 	public void Decline()
 	{
 		StoreGeneral.inGame = false;
+		Stats.AddSouls(Stats.doubleStars ? this.total * 2 : this.total);
 		if (this.points > Stats.best)
 		{
 			Results.record = true;

@@ -111,7 +111,11 @@ public class DebugMenuTests : SceneTest
 		Assert.All(new[] { 1, 2, 3 }, i => Assert.False(store.challenges.transform.Find("mission" + i).gameObject.activeSelf));
 		Scene.Press("Magnetism");
 		Scene.Press("Wings");
-		Assert.True(control.magnet && control.wings);
+		Assert.True(control.player.transform.Find("picker").gameObject.activeSelf && control.wings);
+		Transform soul = PoolMaster.SpawnReference("Entities", "demonsoul", Vector3.zero, Quaternion.identity).transform;
+		Scene.Touch(soul, "Hazard");
+		Scene.Touch(soul, "Picker");
+		Assert.Equal(1, control.total);
 		GameObject brick = PoolMaster.SpawnReference("Entities", "brick", Vector3.zero, Quaternion.identity);
 		int points = control.points;
 		Scene.Press("Thunder");

@@ -120,13 +120,17 @@ public class RunTests : SceneTest
 	[Fact]
 	public void TheResultsShowTheRun()
 	{
+		Stats.doubleStars = true;
 		Dash();
+		Scene.Touch(PoolMaster.SpawnReference("Entities", "goldensoul", Vector3.zero, Quaternion.identity).transform, "Player");
 		Engine.Frames(50);
 		Die();
 		saveme.Over();
 		Assert.Equal("100", Scene.Read(results, "c/c/stats/score"));
 		Assert.Equal("100", Scene.Read(results, "c/c/stats/combo"));
-		Assert.Equal("0", Scene.Read(results, "c/c/stats/souls"));
+		Assert.Equal("5", Scene.Read(results, "c/c/stats/souls"));
+		Assert.Equal(10, Stats.souls);
+		Assert.True(On(results, "c/c/stats/doubler"));
 		Assert.Equal(LevelSystem.instance.metros.ToString("0.0"), Scene.Read(results, "c/c/stats/distance"));
 		Assert.Equal("NEW RECORD!", Scene.Read(results, "c/c/stats/score_title"));
 		Assert.True(results.transform.Find("c/c/stats/new_record").GetComponent<Image>().enabled);
