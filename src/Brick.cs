@@ -137,6 +137,7 @@ public class Brick : Entity
 		else
 		{
 			Control.instance.GenericBonus(40, base.transform.position);
+			this.hive.Leave(this);
 			this.Die(true);
 		}
 	}

@@ -28,6 +28,15 @@ public class BrickHive
 		this.Vanish();
 	}
 
+	/// <summary>
+	/// Takes one brick out of the group; the rest stay linked.
+	/// </summary>
+	public void Leave(Brick _brick)
+	{
+		this.hive.Remove(_brick);
+		_brick.hive = null;
+	}
+
 	public void Vanish()
 	{
 		foreach (Brick brick in this.hive)

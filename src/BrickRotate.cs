@@ -155,9 +155,9 @@ public class BrickRotate : Entity
 			// Only children 1 to balls+1 spin here, so cross mirrors above that range do not
 			// self-rotate.
 			Transform ball = base.transform.Find((i + 1).ToString());
-			if (ball.localScale.x != ((this.rotSpeed >= 0f) ? 1f : -1f))
+			if (ball.localScale.x * ((this.rotSpeed >= 0f) ? 1f : -1f) < 0f)
 			{
-				ball.localScale = new Vector3((this.rotSpeed >= 0f) ? 1f : -1f, 1f, 1f);
+				ball.localScale = new Vector3(-ball.localScale.x, ball.localScale.y, ball.localScale.z);
 			}
 			ball.localRotation = Quaternion.Euler(0f, 0f, ball.localRotation.eulerAngles.z - ((!(ball.localScale.x > 0f)) ? -300f : 300f) * Time.fixedDeltaTime);
 		}

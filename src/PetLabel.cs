@@ -57,6 +57,7 @@ public class PetLabel : MonoBehaviour
 			if (PetStats.CollectAvailable(index))
 			{
 				collect.SetActive(true);
+				counter.SetActive(false);
 			}
 			else
 			{

@@ -194,11 +194,11 @@ public class Results : Section
 		float result = 0f;
 		if ((barAnimTime / barAnimTimeMax) >= (1 - firstB))
 		{
-			result = Mathf.Lerp(preProg, prevLevel == postLevel? postProg : 1, 1 - ((barAnimTime -secB * barAnimTimeMax) / firstB));
+			result = Mathf.Lerp(preProg, prevLevel == postLevel? postProg : 1, 1 - ((barAnimTime / barAnimTimeMax - secB) / firstB));
 		}
 		else
 		{
-			result = Mathf.Lerp(postLevel == 7? 1: 0, postProg, 1 - ((barAnimTime / barAnimTimeMax) / (postProg)));
+			result = Mathf.Lerp(postLevel == 7? 1: 0, postProg, 1 - ((barAnimTime / barAnimTimeMax) / (secB)));
 			lvl = postLevel;
 		}
 		
@@ -314,6 +314,7 @@ public class Results : Section
 		{
 			Destroy(current[i]);
 		}
+		current.Clear();
 		
 		complet = MissionManagement.sessionMissions;
 		

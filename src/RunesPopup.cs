@@ -60,6 +60,8 @@ public class RunesPopup : Section
 		base.Hide();
 		StoreGeneral.instance.pinata.pinata.SetActive(wasPinata);
 		StoreGeneral.instance.hud.gameObject.SetActive(wasJackpot);
+		wasPinata = false;
+		wasJackpot = false;
 	}
 	
 	public void Buy()
@@ -82,9 +84,10 @@ public class RunesPopup : Section
 	public void Later()
 	{
 		Audio.instance.Play(Audio.Clips.Button, 1, 0);
+		bool jackpot = wasJackpot;
 		Back();
 		
-		StoreGeneral.instance.hud.gameObject.SetActive(wasJackpot);
+		StoreGeneral.instance.hud.gameObject.SetActive(jackpot);
 		wasJackpot = false;
 		wasPinata = false;
 	}

@@ -62,11 +62,13 @@ public class InGameTests : SceneTest
 	[Fact]
 	public void AChainIsSetUpSpunSoundedAndKillsOnTouch()
 	{
+		Screen.width = 900;
 		GameObject chain = S("chain", 0f, 0.1f);
 		Assert.InRange(Balls(chain), 3, 5);
 		float z = chain.transform.rotation.eulerAngles.z;
 		Engine.Frames(5);
 		Assert.NotEqual(z, chain.transform.rotation.eulerAngles.z);
+		Assert.Equal(0.9f, Mathf.Abs(chain.transform.Find("1").localScale.x), 3);
 		Assert.Equal(1, Played("Fireball"));
 		Scene.Touch(chain.transform, "PlayerBrick");
 		Assert.True(Control.dead);
@@ -94,6 +96,11 @@ public class InGameTests : SceneTest
 		control.PickThunder();
 		Assert.Equal(100 + 2 * 40 + 300, control.points);
 		Assert.All(all, g => Assert.False(g.activeSelf));
+		GameObject[] again = { S("brick", -1f, 4f), S("brick", 1f, 4f), S("brick", 0f, 3f) };
+		control.onSuperDash = true;
+		Scene.Touch(again[0].transform, "PlayerBrick");
+		Assert.Equal(480 + 100, control.points);
+		Assert.True(again[1].activeSelf && again[2].activeSelf);
 	}
 
 	[Fact]

@@ -244,6 +244,13 @@ public class RunTests : SceneTest
 		store.buyRunes.Later();
 		Assert.False(On(store.buyRunes));
 		Assert.True(store.pinata.pinata.activeSelf);
+		store.buyRunes.Show();
+		store.buyRunes.Back();
+		store.pinata.Hide();
+		store.store.Show();
+		store.buyRunes.Show();
+		store.buyRunes.Back();
+		Assert.False(store.pinata.pinata.activeSelf);
 	}
 
 	[Fact]

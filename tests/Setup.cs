@@ -13,6 +13,7 @@ public abstract class SceneTest
 		DebugMenu.mode = DebugMenu.Mode.Disabled;
 		DebugMenu.inmortal = false;
 		VolumeFilter.volumes = new[] { 1f, 1f, 1f, 1f, 1f };
+		UnityEngine.Screen.width = 1000;
 		Scene.Build();
 		store = StoreGeneral.instance;
 		control = Control.instance;
