@@ -88,7 +88,5 @@ public class RunesPopup : Section
 		Back();
 		
 		StoreGeneral.instance.hud.gameObject.SetActive(jackpot);
-		wasJackpot = false;
-		wasPinata = false;
 	}
 }
