@@ -115,8 +115,8 @@ public class BannerChartboost : MonoBehaviour {
 		float pos = 0.1f;
 		float pos2 = 0;
 
-		float sizeBoton = Screen.width / 5;
-		float posX = 0 * Screen.width / 5;
+		float sizeBoton = Screen.width / DebugMenu.sections;
+		float posX = 0 * Screen.width / DebugMenu.sections;
 
 		if (DebugMenu.mode == DebugMenu.Mode.Publi) {
 
@@ -127,10 +127,10 @@ public class BannerChartboost : MonoBehaviour {
 				firs = false;
 				rew = videoDisponible;
 			}
-			GUI.Label (new Rect (0, Screen.height * pos, Screen.width / 5, Screen.height * 0.025f), "CHARTBOOST");
+			GUI.Label (new Rect (0, Screen.height * pos, Screen.width / DebugMenu.sections, Screen.height * 0.025f), "CHARTBOOST");
 
 			pos += 0.025f;
-			if (GUI.Button (new Rect (0, Screen.height * (pos), Screen.width / 5, Screen.width / 5), "Cache video\n" + rew.ToString ())) {
+			if (GUI.Button (new Rect (0, Screen.height * (pos), Screen.width / DebugMenu.sections, Screen.width / DebugMenu.sections), "Cache video\n" + rew.ToString ())) {
 				Chartboost.cacheRewardedVideo (CBLocation.Default);
 				rew = Chartboost.hasRewardedVideo (CBLocation.Default);
 			}

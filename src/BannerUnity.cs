@@ -93,12 +93,12 @@ public class BannerUnity : MonoBehaviour {
 
 	public void OnGUI(){
 		float pos = 0.1f;
-		float posX = 3 * Screen.width / 5;
+		float posX = 3 * Screen.width / DebugMenu.sections;
 
 		if (DebugMenu.mode == DebugMenu.Mode.Publi) {
-			GUI.Label (new Rect (posX, Screen.height * pos, Screen.width / 5, Screen.height * 0.025f), "UNITY");
+			GUI.Label (new Rect (posX, Screen.height * pos, Screen.width / DebugMenu.sections, Screen.height * 0.025f), "UNITY");
 			pos += 0.025f;
-			if (GUI.Button (new Rect (posX, Screen.height * (pos), Screen.width / 5, Screen.width / 5), "Video Ready\n" + videoDisponible.ToString ())) {
+			if (GUI.Button (new Rect (posX, Screen.height * (pos), Screen.width / DebugMenu.sections, Screen.width / DebugMenu.sections), "Video Ready\n" + videoDisponible.ToString ())) {
 				if (Advertisement.isSupported) {									
 					Advertisement.allowPrecache = true;
 					Advertisement.Initialize ("YOUR_DEBUG_UNITY_ADS_GAME_ID", false);

@@ -80,12 +80,12 @@ public class BannerVungle : MonoBehaviour {
 
 	public void OnGUI(){
 		float pos = 0.1f;
-		float posX = 2 * Screen.width / 5;
+		float posX = 2 * Screen.width / DebugMenu.sections;
 
 		if (DebugMenu.mode == DebugMenu.Mode.Publi) {
-			GUI.Label (new Rect (posX, Screen.height * pos, Screen.width / 5, Screen.height * 0.025f), "VUNGLE");
+			GUI.Label (new Rect (posX, Screen.height * pos, Screen.width / DebugMenu.sections, Screen.height * 0.025f), "VUNGLE");
 			pos += 0.025f;
-			if (GUI.Button (new Rect (posX, Screen.height * (pos), Screen.width / 5, Screen.width / 5), "Video Ready\n" + videoDisponible.ToString ())) {
+			if (GUI.Button (new Rect (posX, Screen.height * (pos), Screen.width / DebugMenu.sections, Screen.width / DebugMenu.sections), "Video Ready\n" + videoDisponible.ToString ())) {
 
 			}
 		}

@@ -9,7 +9,7 @@ public class BrickRotate : Entity
 
 	private Audio.Loop audio;
 
-	private float rotSpeed = 100f;
+	private float rotSpeed = originalRotSpeed;
 
 	private static float lastSpeed = 1f;
 
@@ -25,7 +25,7 @@ public class BrickRotate : Entity
 		this.sound = false;
 		// Reset on every pool reuse because the direction flip and speed multiplier below mutate
 		// this value.
-		this.rotSpeed = 100f;
+		this.rotSpeed = BrickRotate.originalRotSpeed;
 		bool reverse = UnityEngine.Random.Range(0f, 1f) < 0.5f;
 		// Past 10000 metres, chains hold 4 to 6 gaps instead of 3 to 5.
 		int maxBalls = (!(LevelSystem.instance.metros > 10000f)) ? 5 : 6;

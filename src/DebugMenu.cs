@@ -23,7 +23,7 @@ public class DebugMenu : MonoBehaviour
     public static DebugMenu.Mode mode = DebugMenu.Mode.Disabled;
 
     /// <summary>
-    /// Every menu lays out five equal columns of Screen.width / 5, one per tab or section.
+    /// Every menu lays out five equal columns of Screen.width / sections, one per tab or section.
     /// </summary>
     public const int sections = 5;
 
@@ -88,7 +88,7 @@ public class DebugMenu : MonoBehaviour
             {
                 // Tab i spans x from i*W/5; with W = 1000 the tabs start at 0, 200, 400, 600 and
                 // 800.
-                if (GUI.Button(new Rect((float)(tab * Screen.width / 5), Screen.height * 0.025f, (float)(Screen.width / 5), Screen.height * 0.05f), tabs[tab]))
+                if (GUI.Button(new Rect((float)(tab * Screen.width / sections), Screen.height * 0.025f, (float)(Screen.width / sections), Screen.height * 0.05f), tabs[tab]))
                 {
                     DebugMenu.mode = (DebugMenu.Mode)tab;
                 }
@@ -104,7 +104,7 @@ public class DebugMenu : MonoBehaviour
         {
             VolumeFilter.DoMenu();
         }
-        if (DebugMenu.mode == DebugMenu.Mode.Console && GUI.Button(new Rect(0f, Screen.height * 0.125f, (float)(Screen.width / 5), (float)(Screen.width / 5)), "Capture"))
+        if (DebugMenu.mode == DebugMenu.Mode.Console && GUI.Button(new Rect(0f, Screen.height * 0.125f, (float)(Screen.width / sections), (float)(Screen.width / sections)), "Capture"))
         {
             this.StartCoroutine(DebugMenu.CaptureScreen());
         }
@@ -118,9 +118,9 @@ public class DebugMenu : MonoBehaviour
             float row = 0f;
             // Integer division happens before the float conversion, so a 1001-pixel-wide screen
             // gives a 200 size.
-            float size = Screen.width / 5;
-            float left = 1 * Screen.width / 5;
-            GUI.Label(new Rect(left, Screen.height * top, (float)(Screen.width / 5), Screen.height * 0.025f), "General");
+            float size = Screen.width / sections;
+            float left = 1 * Screen.width / sections;
+            GUI.Label(new Rect(left, Screen.height * top, (float)(Screen.width / sections), Screen.height * 0.025f), "General");
             top += 0.025f;
             if (GUI.Button(new Rect(left, top * Screen.height + row * Screen.width, size, size), "PlaceHolder"))
             {
@@ -134,9 +134,9 @@ public class DebugMenu : MonoBehaviour
         {
             float top = 0.1f;
             float row = 0f;
-            float size = Screen.width / 5;
-            float left = 4 * Screen.width / 5;
-            GUI.Label(new Rect(left, Screen.height * top, (float)(Screen.width / 5), Screen.height * 0.025f), "SOCIAL");
+            float size = Screen.width / sections;
+            float left = 4 * Screen.width / sections;
+            GUI.Label(new Rect(left, Screen.height * top, (float)(Screen.width / sections), Screen.height * 0.025f), "SOCIAL");
             top += 0.025f;
             if (GUI.Button(new Rect(left, top * Screen.height + row * Screen.width, size, size), "Share Text"))
             {
@@ -155,9 +155,9 @@ public class DebugMenu : MonoBehaviour
         {
             float top = 0.1f;
             float row = 0f;
-            float size = Screen.width / 5;
-            float left = 0 * Screen.width / 5;
-            GUI.Label(new Rect(left, Screen.height * top, (float)(Screen.width / 5), Screen.height * 0.025f), "RESOURCES");
+            float size = Screen.width / sections;
+            float left = 0 * Screen.width / sections;
+            GUI.Label(new Rect(left, Screen.height * top, (float)(Screen.width / sections), Screen.height * 0.025f), "RESOURCES");
             top += 0.025f;
             if (GUI.Button(new Rect(left, top * Screen.height + row * Screen.width, size, size), "+100 Souls\n" + Stats.souls.ToString()))
             {
@@ -201,9 +201,9 @@ public class DebugMenu : MonoBehaviour
         {
             float top = 0.1f;
             float row = 0f;
-            float size = Screen.width / 5;
-            float left = 1 * Screen.width / 5;
-            GUI.Label(new Rect(left, Screen.height * top, (float)(Screen.width / 5), Screen.height * 0.025f), "CLEAN");
+            float size = Screen.width / sections;
+            float left = 1 * Screen.width / sections;
+            GUI.Label(new Rect(left, Screen.height * top, (float)(Screen.width / sections), Screen.height * 0.025f), "CLEAN");
             top += 0.025f;
             // The label shows true while the "tutorial" key is 0 or missing; pressing the button
             // flips between 0 and 1.
@@ -300,9 +300,9 @@ public class DebugMenu : MonoBehaviour
         {
             float top = 0.1f;
             float row = 0f;
-            float size = Screen.width / 5;
-            float left = 2 * Screen.width / 5;
-            GUI.Label(new Rect(left, Screen.height * top, (float)(Screen.width / 5), Screen.height * 0.025f), "TWEAK");
+            float size = Screen.width / sections;
+            float left = 2 * Screen.width / sections;
+            GUI.Label(new Rect(left, Screen.height * top, (float)(Screen.width / sections), Screen.height * 0.025f), "TWEAK");
             top += 0.025f;
             if (GUI.Button(new Rect(left, top * Screen.height + row * Screen.width, size, size), "Pool\n" + PoolMaster.GetPool("Entities").hasLoaded))
             {
@@ -356,9 +356,9 @@ public class DebugMenu : MonoBehaviour
         {
             float top = 0.1f;
             float row = 0f;
-            float size = Screen.width / 5;
-            float left = 3 * Screen.width / 5;
-            GUI.Label(new Rect(left, Screen.height * top, (float)(Screen.width / 5), Screen.height * 0.025f), "UBERCHEATS");
+            float size = Screen.width / sections;
+            float left = 3 * Screen.width / sections;
+            GUI.Label(new Rect(left, Screen.height * top, (float)(Screen.width / sections), Screen.height * 0.025f), "UBERCHEATS");
             top += 0.025f;
             if (GUI.Button(new Rect(left, top * Screen.height + row * Screen.width, size, size / 2f), "DeLorean:\n" + Time.timeScale.ToString("0.0")))
             {

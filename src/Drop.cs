@@ -19,7 +19,7 @@ public class Drop : Entity
 	{
 		Vector3 next = base.transform.position + Vector3.up * -1f * Rain.speed * Time.fixedDeltaTime * Control.globalMult + Vector3.right * this.deviation * Time.fixedDeltaTime * Control.globalMult;
 		// Removed only after passing the far edge plus a 0.5 margin in its drift direction.
-		if ((this.deviation >= 0f && next.x > Control.limit + 0.5f) || (this.deviation <= 0f && next.x < -1f * (Control.limit + 0.5f)))
+		if ((this.deviation >= 0f && next.x > Control.limit + Drop.margin) || (this.deviation <= 0f && next.x < -1f * (Control.limit + Drop.margin)))
 		{
 			this.Detach(null);
 			UnityEngine.Object.Destroy(base.gameObject);

@@ -7,7 +7,7 @@ public static class MissionManagement
 	/// </summary>
 	private const int perLevel = 7;
 
-	private const int topLevel = 7;
+	public const int topLevel = 7;
 
 	public static Mission[] missions = Enumerable.Range(0, perLevel * topLevel).Select(i => new Mission(i, Session.Events.KillBrick, 5 * (i + 1))).ToArray();
 

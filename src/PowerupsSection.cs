@@ -58,8 +58,8 @@ public class PowerupsSection : Section
 
 		// A lock is false only when that slot is unbought and the 25000 or 50000 souls price is
 		// affordable.
-		bool _lock1 = BoostsStats.slotExtra == false && Stats.souls >= 25000 ? false : true;
-		bool _lock2 = BoostsStats.slotExtra2 == false && Stats.souls >= 50000 ? false : true;
+		bool _lock1 = BoostsStats.slotExtra == false && Stats.souls >= BoostsStats.slotPrice ? false : true;
+		bool _lock2 = BoostsStats.slotExtra2 == false && Stats.souls >= BoostsStats.slotPrice2 ? false : true;
 
 		if (_lock1 == false || _lock2 == false)
 		{
@@ -86,7 +86,7 @@ public class PowerupsSection : Section
 
 		// Hides the buy button to expose the confirm button beneath; nothing is spent until
 		// Confirm1.
-		if (Stats.souls >= 25000)
+		if (Stats.souls >= BoostsStats.slotPrice)
 		{
 			buy1.SetActive(false);
 		}
@@ -96,7 +96,7 @@ public class PowerupsSection : Section
 	{
 		Audio.instance.Play(Audio.Clips.Button);
 
-		if (Stats.souls >= 50000)
+		if (Stats.souls >= BoostsStats.slotPrice2)
 		{
 			buy2.SetActive(false);
 		}

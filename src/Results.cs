@@ -150,7 +150,7 @@ public class Results : Section
             {
                 StoreGeneral.instance.getReward.Show();
                 rewardGiven = true;
-                if (MissionManagement.GetLevel() < 7) 
+                if (MissionManagement.GetLevel() < MissionManagement.topLevel) 
                 {
                     transform.Find("c/c/missions/stats").gameObject.SetActive(true);
                     transform.Find("new_button").gameObject.SetActive(true);
@@ -198,7 +198,7 @@ public class Results : Section
 		}
 		else
 		{
-			result = Mathf.Lerp(postLevel == 7? 1: 0, postProg, 1 - ((barAnimTime / barAnimTimeMax) / (secB)));
+			result = Mathf.Lerp(postLevel == MissionManagement.topLevel? 1: 0, postProg, 1 - ((barAnimTime / barAnimTimeMax) / (secB)));
 			lvl = postLevel;
 		}
 		
@@ -415,7 +415,7 @@ public class Results : Section
 		goStats = transform.Find("c/c/missions/stats").gameObject;
 		goMissions = transform.Find("c/c/stats/challenges").gameObject;
 		transform.Find("c/c/missions/bar").GetComponent<RectTransform>().offsetMax = new Vector2(Mathf.Lerp(0, barSize, MissionManagement.GetLevelProgress(preMissions)), 0f);
-		transform.Find("c/c/missions/text_level").GetComponent<Text>().text = Localization.GetText(70) + " " + (prevLevel == 7? Localization.GetText(71) : prevLevel.ToString());
+		transform.Find("c/c/missions/text_level").GetComponent<Text>().text = Localization.GetText(70) + " " + (prevLevel == MissionManagement.topLevel? Localization.GetText(71) : prevLevel.ToString());
 		return completeds;
 	}
 	

@@ -13,10 +13,10 @@ public static class VolumeFilter
 	public static void DoMenu()
 	{
 		float top = 0.1f;
-		float size = Screen.width / 5;
+		float size = Screen.width / DebugMenu.sections;
 		for (int i = 0; i < volumes.Length; i++)
 		{
-			float left = i * Screen.width / 5;
+			float left = i * Screen.width / DebugMenu.sections;
 			GUI.Label(new Rect(left, Screen.height * top, size, Screen.height * 0.025f), ((Audio.Clips)i).ToString() + "\n" + volumes[i].ToString("0.0"));
 			if (GUI.Button(new Rect(left, Screen.height * (top + 0.025f), size / 2f, size / 2f), "-"))
 			{
