@@ -85,7 +85,7 @@ public class BannerUnity : MonoBehaviour {
 			}
 		};
 
-		Advertisement.Show((string)null, options);
+		Advertisement.Show(null, options);
 	}
 
 

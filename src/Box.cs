@@ -38,7 +38,7 @@ public class Box : Entity
 	{
 		if (this.res == "pet")
 		{
-			GameObject newPet = UnityEngine.Object.Instantiate(this.pet, base.transform.position, Quaternion.identity) as GameObject;
+			UnityEngine.Object.Instantiate(this.pet, base.transform.position, Quaternion.identity);
 		}
 		else
 		{

@@ -51,11 +51,8 @@ public class BrickRotate : Entity
 			gap = 2;
 		}
 		float spacing = 0.74f;
-		float offsetStep = 0.15f;
-		float offset = offsetStep * (float)gap * ((!reverse) ? 1f : -1f);
-		int i = 0;
 		int childIndex = 0;
-		for (i = 0; i < this.balls + 1; i++)
+		for (int i = 0; i < this.balls + 1; i++)
 		{
 			float distance = 0f;
 			if (i != gap)
@@ -63,7 +60,7 @@ public class BrickRotate : Entity
 				childIndex++;
 				// Spacing scales with aspect over 0.625; at aspect 0.5, one slot is 0.74 * 0.8 =
 				// 0.592.
-				distance = (float)(i - gap) * spacing * Camera.main.aspect / 0.625f;
+				distance = (i - gap) * spacing * Camera.main.aspect / 0.625f;
 				if (cross)
 				{
 					Transform ball = base.transform.Find(childIndex.ToString());

@@ -82,13 +82,13 @@ public class DebugMenu : MonoBehaviour
         {
             // Reads LevelSystem.instance every frame the menu is open, so that singleton must
             // exist before the menu is shown.
-            GUI.Label(new Rect(0f, 0f, (float)Screen.width, Screen.height * 0.05f), LevelSystem.instance.greenFireEnemies.ToString());
+            GUI.Label(new Rect(0f, 0f, Screen.width, Screen.height * 0.05f), LevelSystem.instance.greenFireEnemies.ToString());
             string[] tabs = new string[] { "Audio", "Publi", "Console", "Cheats", "Close" };
             for (int tab = 0; tab < tabs.Length; tab++)
             {
                 // Tab i spans x from i*W/5; with W = 1000 the tabs start at 0, 200, 400, 600 and
                 // 800.
-                if (GUI.Button(new Rect((float)(tab * Screen.width / sections), Screen.height * 0.025f, (float)(Screen.width / sections), Screen.height * 0.05f), tabs[tab]))
+                if (GUI.Button(new Rect(tab * Screen.width / sections, Screen.height * 0.025f, Screen.width / sections, Screen.height * 0.05f), tabs[tab]))
                 {
                     DebugMenu.mode = (DebugMenu.Mode)tab;
                 }
@@ -104,7 +104,7 @@ public class DebugMenu : MonoBehaviour
         {
             VolumeFilter.DoMenu();
         }
-        if (DebugMenu.mode == DebugMenu.Mode.Console && GUI.Button(new Rect(0f, Screen.height * 0.125f, (float)(Screen.width / sections), (float)(Screen.width / sections)), "Capture"))
+        if (DebugMenu.mode == DebugMenu.Mode.Console && GUI.Button(new Rect(0f, Screen.height * 0.125f, Screen.width / sections, Screen.width / sections), "Capture"))
         {
             this.StartCoroutine(DebugMenu.CaptureScreen());
         }
@@ -120,7 +120,7 @@ public class DebugMenu : MonoBehaviour
             // gives a 200 size.
             float size = Screen.width / sections;
             float left = 1 * Screen.width / sections;
-            GUI.Label(new Rect(left, Screen.height * top, (float)(Screen.width / sections), Screen.height * 0.025f), "General");
+            GUI.Label(new Rect(left, Screen.height * top, Screen.width / sections, Screen.height * 0.025f), "General");
             top += 0.025f;
             if (GUI.Button(new Rect(left, top * Screen.height + row * Screen.width, size, size), "PlaceHolder"))
             {
@@ -136,7 +136,7 @@ public class DebugMenu : MonoBehaviour
             float row = 0f;
             float size = Screen.width / sections;
             float left = 4 * Screen.width / sections;
-            GUI.Label(new Rect(left, Screen.height * top, (float)(Screen.width / sections), Screen.height * 0.025f), "SOCIAL");
+            GUI.Label(new Rect(left, Screen.height * top, Screen.width / sections, Screen.height * 0.025f), "SOCIAL");
             top += 0.025f;
             if (GUI.Button(new Rect(left, top * Screen.height + row * Screen.width, size, size), "Share Text"))
             {
@@ -157,7 +157,7 @@ public class DebugMenu : MonoBehaviour
             float row = 0f;
             float size = Screen.width / sections;
             float left = 0 * Screen.width / sections;
-            GUI.Label(new Rect(left, Screen.height * top, (float)(Screen.width / sections), Screen.height * 0.025f), "RESOURCES");
+            GUI.Label(new Rect(left, Screen.height * top, Screen.width / sections, Screen.height * 0.025f), "RESOURCES");
             top += 0.025f;
             if (GUI.Button(new Rect(left, top * Screen.height + row * Screen.width, size, size), "+100 Souls\n" + Stats.souls.ToString()))
             {
@@ -203,7 +203,7 @@ public class DebugMenu : MonoBehaviour
             float row = 0f;
             float size = Screen.width / sections;
             float left = 1 * Screen.width / sections;
-            GUI.Label(new Rect(left, Screen.height * top, (float)(Screen.width / sections), Screen.height * 0.025f), "CLEAN");
+            GUI.Label(new Rect(left, Screen.height * top, Screen.width / sections, Screen.height * 0.025f), "CLEAN");
             top += 0.025f;
             // The label shows true while the "tutorial" key is 0 or missing; pressing the button
             // flips between 0 and 1.
@@ -289,7 +289,7 @@ public class DebugMenu : MonoBehaviour
         int width = Screen.width;
         int height = Screen.height;
         Texture2D capture = new Texture2D(width, height, TextureFormat.RGB24, false);
-        capture.ReadPixels(new Rect(0f, 0f, (float)width, (float)height), 0, 0);
+        capture.ReadPixels(new Rect(0f, 0f, width, height), 0, 0);
         capture.Apply();
         AndroidSocialGate.StartShareIntent("He encontrado un bug!", "Te mando un bug con cariño :)", capture, string.Empty);
     }
@@ -302,7 +302,7 @@ public class DebugMenu : MonoBehaviour
             float row = 0f;
             float size = Screen.width / sections;
             float left = 2 * Screen.width / sections;
-            GUI.Label(new Rect(left, Screen.height * top, (float)(Screen.width / sections), Screen.height * 0.025f), "TWEAK");
+            GUI.Label(new Rect(left, Screen.height * top, Screen.width / sections, Screen.height * 0.025f), "TWEAK");
             top += 0.025f;
             if (GUI.Button(new Rect(left, top * Screen.height + row * Screen.width, size, size), "Pool\n" + PoolMaster.GetPool("Entities").hasLoaded))
             {
@@ -315,8 +315,7 @@ public class DebugMenu : MonoBehaviour
                 // throws.
                 for (int missionIndex = 0; missionIndex < 49; missionIndex++)
                 {
-                    Mission mission = MissionManagement.missions[missionIndex];
-                    mission.Complete();
+                    MissionManagement.missions[missionIndex].Complete();
                 }
                 SPlayerPrefs.SetInt("totalmetros", 399900);
                 StoreGeneral.instance.challenges.Refresh();
@@ -358,7 +357,7 @@ public class DebugMenu : MonoBehaviour
             float row = 0f;
             float size = Screen.width / sections;
             float left = 3 * Screen.width / sections;
-            GUI.Label(new Rect(left, Screen.height * top, (float)(Screen.width / sections), Screen.height * 0.025f), "UBERCHEATS");
+            GUI.Label(new Rect(left, Screen.height * top, Screen.width / sections, Screen.height * 0.025f), "UBERCHEATS");
             top += 0.025f;
             if (GUI.Button(new Rect(left, top * Screen.height + row * Screen.width, size, size / 2f), "DeLorean:\n" + Time.timeScale.ToString("0.0")))
             {

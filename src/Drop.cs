@@ -12,7 +12,7 @@ public class Drop : Entity
 		// Drift points toward the centre: a spawn at negative x drifts right, with a speed from
 		// 0.5 to 2.5.
 		this.deviation = UnityEngine.Random.Range(0.5f, 2.5f) * ((base.transform.position.x < 0f) ? 1f : -1f);
-		base.onLost = (Action<Entity>)Delegate.Combine(base.onLost, new Action<Entity>(this.Detach));
+		base.onLost += this.Detach;
 	}
 
 	public override Vector3 MoveUpdate()

@@ -47,7 +47,7 @@ public class PetList : MonoBehaviour
 		for (int i = 0; i < 8; i++)
 		{
 			// Rows are reused by name, so repeated calls never duplicate them.
-			if (transform.Find(("pet" + i).ToString()) == null)
+			if (transform.Find("pet" + i) == null)
 			{
 				GameObject _ni = Instantiate(pet);
 				_ni.name = "pet" + i;

@@ -28,7 +28,7 @@ public class PowerupList : MonoBehaviour
 		// Rows are reused by name; each is repopulated with the Boost whose value matches i.
 		for (int i = 0; i < 4; i++)
 		{
-			if (transform.Find(("powerup" + i).ToString()) == null)
+			if (transform.Find("powerup" + i) == null)
 			{
 				GameObject _ni = Instantiate(label);
 				_ni.name = "powerup" + i;

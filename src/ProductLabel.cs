@@ -37,8 +37,7 @@ public class ProductLabel : MonoBehaviour
 
 		transform.Find("name").GetComponent<Text>().text = _prod.name;
 
-		string _description = string.Empty;
-		_description = GetDescription();
+		string _description = GetDescription();
 
 		// Later checks override earlier ones: pending or consumed-purchased text wins over
 		// not-initialized text.

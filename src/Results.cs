@@ -321,7 +321,7 @@ public class Results : Section
 		for (int i = 0; i < MissionManagement.sessionMissions.Length; i ++)
 		{
 			
-			GameObject g = (GameObject)Instantiate(stubs[i]);
+			GameObject g = Instantiate(stubs[i]);
 			g.transform.SetParent(transform.Find("c/c/missions").transform);
 			g.transform.localScale = stubs[i].transform.localScale;
 			g.transform.localPosition = stubs[i].transform.localPosition;
@@ -388,7 +388,7 @@ public class Results : Section
 			
 			if (trobat)
 			{
-				GameObject g = (GameObject)Instantiate(stubs[i]);
+				GameObject g = Instantiate(stubs[i]);
 				g.transform.SetParent(transform.Find("c/c/missions").transform);
 				g.transform.localScale = stubs[i].transform.localScale;
 				

@@ -29,9 +29,7 @@ public class SavemeMenu : Section
 			}
 			// Clamped to at least 1; at 31 or more revives the float exceeds int range and the
 			// cast result is undefined.
-			int result = (int)Mathf.Clamp(Mathf.FloorToInt(Mathf.Pow(2, revivesActuals)), 1, int.MaxValue); 
-			
-			return result;
+			return Mathf.Clamp(Mathf.FloorToInt(Mathf.Pow(2, revivesActuals)), 1, int.MaxValue);
 		}
 	}
 	

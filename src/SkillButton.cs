@@ -118,14 +118,13 @@ public class SkillButton : MonoBehaviour
             buy = transform.Find("buy").gameObject;
             confirm = transform.Find("confirm").gameObject;
         }
-        Skills.VisualInfo sk = info;
-        transform.Find("name").GetComponent<Text>().text = sk.title;
-        transform.Find("buy/text").GetComponent<Text>().text = sk.cost.ToString();
-        transform.Find("buy/rune").gameObject.SetActive(sk.feathers);
-        transform.Find("buy/star").gameObject.SetActive(!sk.feathers);
-        if (sk.unlocked)
+        transform.Find("name").GetComponent<Text>().text = info.title;
+        transform.Find("buy/text").GetComponent<Text>().text = info.cost.ToString();
+        transform.Find("buy/rune").gameObject.SetActive(info.feathers);
+        transform.Find("buy/star").gameObject.SetActive(!info.feathers);
+        if (info.unlocked)
         {
-        	transform.Find("description").GetComponent<Text>().text = sk.description;
+        	transform.Find("description").GetComponent<Text>().text = info.description;
         	transform.Find("description_locked").gameObject.SetActive(false);
         	transform.Find("description_unlock").gameObject.SetActive(false);
         	transform.Find("description").gameObject.SetActive(true);
@@ -135,22 +134,22 @@ public class SkillButton : MonoBehaviour
 			transform.Find("description_locked").gameObject.SetActive(true);
         	transform.Find("description_unlock").gameObject.SetActive(true);
         	transform.Find("description").gameObject.SetActive(false);
-        	transform.Find("description_unlock").GetComponent<Text>().text = sk.unlockDescription;
-        	transform.Find("description_locked").GetComponent<Text>().text = sk.description;
+        	transform.Find("description_unlock").GetComponent<Text>().text = info.unlockDescription;
+        	transform.Find("description_locked").GetComponent<Text>().text = info.description;
 		}
 		
 		// Index 0 for unlocked and 2 for locked, so textColors needs at least three entries.
-		transform.Find("name").GetComponent<Text>().color = textColors[sk.unlocked? 0 : 2];
+		transform.Find("name").GetComponent<Text>().color = textColors[info.unlocked? 0 : 2];
         
         transform.Find("avatar").GetComponent<Image>().sprite = transform.parent.GetComponent<SkillList>().icons[index];
         
-        if (sk.unlocked)
+        if (info.unlocked)
         {
         	for (int i = 0; i < 7; i ++)
         	{
           		// Token i is lit when the level is above i+1, for example lvl 3 lights tokens 0
           		// and 1; maxed lights all seven.
-          		transform.Find("token" + i).GetComponent<Image>().enabled = i+1 < sk.lvl || sk.maxed;
+          		transform.Find("token" + i).GetComponent<Image>().enabled = i+1 < info.lvl || info.maxed;
 				transform.Find("empty" + i).GetComponent<Image>().enabled = true;
 			}
         }

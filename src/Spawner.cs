@@ -67,9 +67,7 @@ public class Spawner : MonoBehaviour {
 		baseBrickSpawn += Time.deltaTime * 0.005f * Control.speedMult;
 		nextSpawn -= Time.deltaTime * Control.speedMult;
 		time-= Time.deltaTime * Control.speedMult;
-		Vector3 newPos =  transform.position + Vector3.right * speed * Time.deltaTime * Control.speedMult;
-
-		transform.position = newPos;
+		transform.position = transform.position + Vector3.right * speed * Time.deltaTime * Control.speedMult;
 
 		if (time <= 0) {
 			PrepareMove ();
