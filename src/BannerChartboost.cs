@@ -20,7 +20,7 @@ public class BannerChartboost : MonoBehaviour {
 	bool videoOK;
 
 	bool rew;
-	bool firs = true;
+	bool first = true;
 
 
 
@@ -123,8 +123,8 @@ public class BannerChartboost : MonoBehaviour {
 
 			// The cached flag is read once on the first debug frame and then only refreshed by the
 			// button.
-			if (firs) {
-				firs = false;
+			if (first) {
+				first = false;
 				rew = videoDisponible;
 			}
 			GUI.Label (new Rect (0, Screen.height * pos, Screen.width / DebugMenu.sections, Screen.height * 0.025f), "CHARTBOOST");

@@ -17,7 +17,7 @@ public class BannerUnity : MonoBehaviour {
 	bool videoOK;
 
 	bool rew;
-	bool firs = true;
+	bool first = true;
 
 
 	void Awake()

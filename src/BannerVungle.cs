@@ -11,7 +11,7 @@ public class BannerVungle : MonoBehaviour {
 	bool videoOK;
 
 	bool rew;
-	bool firs = true;
+	bool first = true;
 
 
 	void Awake()

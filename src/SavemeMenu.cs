@@ -78,18 +78,18 @@ public class SavemeMenu : Section
 			rt2 = transform.Find("saveme2/price").GetComponent<RectTransform>();
 		}
 		
-		Vector2 positionr = rtFree.offsetMax;
+		Vector2 offsetMax = rtFree.offsetMax;
 		// Widens the label by text length; 9 or more characters reach the full 45 width.
-		positionr.x = Mathf.Lerp(-27.6f, 45, rtFree.GetComponent<Text>().text.Length / 9f);
-		rtFree.offsetMax = positionr;
+		offsetMax.x = Mathf.Lerp(-27.6f, 45, rtFree.GetComponent<Text>().text.Length / 9f);
+		rtFree.offsetMax = offsetMax;
 		
-		positionr = rt1.offsetMax;
-		positionr.x = Mathf.Lerp(-19, 45, rt1.GetComponent<Text>().text.Length / 9f);
-		rt1.offsetMax = positionr;
+		offsetMax = rt1.offsetMax;
+		offsetMax.x = Mathf.Lerp(-19, 45, rt1.GetComponent<Text>().text.Length / 9f);
+		rt1.offsetMax = offsetMax;
 		
-		positionr = rt2.offsetMax;
-		positionr.x = Mathf.Lerp(-19, 45, rt2.GetComponent<Text>().text.Length / 9f);
-		rt2.offsetMax = positionr;
+		offsetMax = rt2.offsetMax;
+		offsetMax.x = Mathf.Lerp(-19, 45, rt2.GetComponent<Text>().text.Length / 9f);
+		rt2.offsetMax = offsetMax;
     }
 	
 	public void FreeRestart()
